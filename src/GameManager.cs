@@ -38,6 +38,7 @@ public class GameManager : MonoBehaviour
         CameraManager.Instance.Init();
         UIManager.Instance.Init();
         SaveManager.Instance.Init();
+        CustomizationManager.Instance.Init();
         DialogueManager.Instance.Init();
         ActivityManager.Instance.Init();
         TimelineManager.Instance.Init();

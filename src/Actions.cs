@@ -1,0 +1,8 @@
+/// <summary>
+/// The actor animator's ActionType values.
+/// </summary>
+public enum Actions
+{
+    Talk = 0,
+    Point
+}
