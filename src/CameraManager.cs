@@ -142,8 +142,7 @@ public class CameraManager : MonoBehaviour
         if (isDrive)
         {
            
-            // An all-zero quaternion is not a valid rotation.
-            GamePlayCamera.transform.rotation = new Quaternion(0, 0, 0, 0);
+            GamePlayCamera.transform.rotation = Quaternion.identity;
         }
         MainCamera.enabled = !isDrive;
         WallProtector.enabled = !isDrive;

@@ -226,24 +226,24 @@ public class GameManager : MonoBehaviour
             TriggersForBus[0].SetActive(true);
             TriggersForMsg[0].SetActive(false);
         }
-        // This branch reads checkTrigger2 and compares it with 2, while the others read
-        // checkTrigger; each index in TriggersForBus and TriggersForMsg must exist for its branch.
+        // Each branch reads its own saved flag and compares it with its number; each index in
+        // TriggersForBus and TriggersForMsg must exist for its branch.
         if (ActivityManager.Instance.checkTrigger2 == 2)
         {
             TriggersForBus[1].SetActive(true);
             TriggersForMsg[1].SetActive(false);
         }
-        if (ActivityManager.Instance.checkTrigger == 3)
+        if (ActivityManager.Instance.checkTrigger3 == 3)
         {
             TriggersForBus[2].SetActive(true);
             TriggersForMsg[2].SetActive(false);
         }
-        if (ActivityManager.Instance.checkTrigger == 4)
+        if (ActivityManager.Instance.checkTrigger4 == 4)
         {
             TriggersForBus[3].SetActive(true);
             TriggersForMsg[3].SetActive(false);
         }
-        if (ActivityManager.Instance.checkTrigger == 5)
+        if (ActivityManager.Instance.checkTrigger5 == 5)
         {
             TriggersForBus[4].SetActive(true);
             TriggersForMsg[4].SetActive(false);
