@@ -83,6 +83,8 @@ public class ActivityTests : Play
         Do("click Next");
         Assert.False(Active("Complete Panel"));
         Assert.Equal("8:00 AM", Text("Timer"));
+        Assert.True(Active("Day Light"));
+        Assert.False(Active("Morning Light"));
         Assert.Equal(1, PlayerPrefs.GetInt("Activity"));
         Assert.Equal(1, PlayerPrefs.GetInt("UnlockActivity"));
     }
