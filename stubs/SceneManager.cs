@@ -80,11 +80,11 @@ namespace UnityEngine.SceneManagement
 
         internal static void Deactivate(GameObject o)
         {
-            foreach (Coroutine c in coroutines.Where(c => c.owner.transform == o.transform || IsUnder(c.owner.transform, o.transform)))
-                c.done = true;
+            foreach (Coroutine c in coroutines.Where(c => IsUnder(c.owner.transform, o.transform))) c.done = true;
         }
 
-        static bool IsUnder(Transform t, Transform ancestor) => t.parent != null && (t.parent == ancestor || IsUnder(t.parent, ancestor));
+        // True for the object itself and for everything below it.
+        static bool IsUnder(Transform t, Transform ancestor) => t == ancestor || (t.parent != null && IsUnder(t.parent, ancestor));
 
         internal static void Send(MonoBehaviour m, string message)
         {
