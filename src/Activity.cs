@@ -61,10 +61,10 @@ public class Activity : MonoBehaviour
     /// </summary>
     public void ActivityComplete(float delay)
     {
-        StartCoroutine(OnComlpleteIEnumerator(delay));
+        StartCoroutine(OnCompleteIEnumerator(delay));
     }
 
-    private System.Collections.IEnumerator OnComlpleteIEnumerator(float delay)
+    private System.Collections.IEnumerator OnCompleteIEnumerator(float delay)
     {
         yield return new WaitForSeconds(delay);
         ActivityComplete();

@@ -40,8 +40,8 @@ public class ActivityManager : MonoBehaviour
     /// </summary>
     public void Init()
     {
-        GetRefferences();
-        GetActivites();
+        GetReferences();
+        GetActivities();
         NextActivity();
         checkTrigger = PlayerPrefs.GetInt("TriggersOpen");
         checkTrigger2 = PlayerPrefs.GetInt("TriggersOpen2");
@@ -50,11 +50,11 @@ public class ActivityManager : MonoBehaviour
         checkTrigger5 = PlayerPrefs.GetInt("TriggersOpen5");
     }
 
-    private void GetRefferences()
+    private void GetReferences()
     {
         saveManager = SaveManager.Instance;
     }
-    private void GetActivites()
+    private void GetActivities()
     {
         // Activity order is child order under Activities. saveManager.Activity indexes it and must
         // be within 0 to childCount-1.

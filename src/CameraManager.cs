@@ -16,7 +16,7 @@ public class CameraManager : MonoBehaviour
     public float MoveSpeed = 7, RotationSpeed = 15;
     private float DefaultCameraMoveSpeed = 7;
     private float DefaultCameraRotationSpeed = 15;
-    private Vector3 GamePlayerCameraLocalPosition;
+    private Vector3 GamePlayCameraLocalPosition;
 
     public OrbitCamera MainCamera;
     public CameraWallProtector WallProtector;
@@ -42,7 +42,7 @@ public class CameraManager : MonoBehaviour
         UI = UIManager.Instance;
         gameManager = GameManager.Instance;
         CarWallProtector = MainCamera.GetComponent<RCC_ProtectCameraFromWallClip>();
-        GamePlayerCameraLocalPosition = GamePlayCamera.transform.localPosition;
+        GamePlayCameraLocalPosition = GamePlayCamera.transform.localPosition;
         DefaultCameraMoveSpeed = MoveSpeed;
         DefaultCameraRotationSpeed = RotationSpeed;
     }
@@ -91,7 +91,7 @@ public class CameraManager : MonoBehaviour
         MainCamera.transform.SetPositionAndRotation(gameManager.Player.transform.position, gameManager.Player.transform.rotation);
         if (!isFocus)
         {
-            GamePlayCamera.transform.localPosition = GamePlayerCameraLocalPosition;
+            GamePlayCamera.transform.localPosition = GamePlayCameraLocalPosition;
             GamePlayCamera.transform.rotation = Quaternion.Euler(Vector3.zero);
         }
         else

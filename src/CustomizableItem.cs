@@ -26,7 +26,7 @@ public class CustomizableItem : MonoBehaviour
 
     private void OnEnable()
     {
-        SetBodyWeigth(Weight);
+        SetBodyWeight(Weight);
     }
 
     //Initlization.
@@ -150,10 +150,10 @@ public class CustomizableItem : MonoBehaviour
             }
 
         if (Refresh)
-            Cmanager.Cuztomization(((int)ItemType), Cmanager.Purchasing);
+            Cmanager.Customization(((int)ItemType), Cmanager.Purchasing);
     }
 
-    void SetBodyWeigth(float w)
+    void SetBodyWeight(float w)
     {
         if (MainBody)
             MainBody.SetBlendShapeWeight(0, w);

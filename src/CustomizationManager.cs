@@ -36,14 +36,14 @@ public class CustomizationManager : MonoBehaviour
     //Called at the Start of Script Execution.Initialize.
     public void Init()
     {
-        GetRefferences();
-        PurchasedAndEqip();
+        GetReferences();
+        PurchasedAndEquip();
         InitializedCustomizable();
     }
 
     //-->Set Refrences.
 
-    void GetRefferences()
+    void GetReferences()
     {
         cameramanager = CameraManager.Instance;
     }
@@ -51,7 +51,7 @@ public class CustomizationManager : MonoBehaviour
     /// <summary>
     /// Purchase is checked before equip so each item's state is ready before its button is built.
     /// </summary>
-    void PurchasedAndEqip()
+    void PurchasedAndEquip()
     {
         for (int i = 0; i < Bodyparts.Length; i++)
         {
@@ -98,7 +98,7 @@ public class CustomizationManager : MonoBehaviour
     /// BodyPart is an index into Bodyparts; callers pass (int)ItemType, so the enum order must
     /// match the array order.
     /// </summary>
-    public void Cuztomization(int BodyPart, bool purchased)
+    public void Customization(int BodyPart, bool purchased)
     {
         Purchasing = purchased;
         CustomizePanel.SetActive(true);

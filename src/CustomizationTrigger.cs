@@ -8,6 +8,6 @@ public class CustomizationTrigger : MonoBehaviour
     public void SetTrigger()
     {
         // Passes the enum value as an int index together with Purchased.
-        CustomizationManager.Instance.Cuztomization((int)Things, Purchased);
+        CustomizationManager.Instance.Customization((int)Things, Purchased);
     }
 }

@@ -97,9 +97,9 @@ public class DialogueManager : MonoBehaviour
             actions.Enqueue(action);
         }
 
-        foreach (UnityEvent events in dialogue.TriggerEvents)
+        foreach (UnityEvent triggerEvent in dialogue.TriggerEvents)
         {
-            this.events.Enqueue(events);
+            events.Enqueue(triggerEvent);
         }
 
         singleAction = dialogue.singleAction;

@@ -4,13 +4,13 @@ using UnityEngine.EventSystems;
 public class Dragger : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
 {
     private PuzzleManager manager;
-    private Vector2 OriginalPosition;
+    private Vector2 DragStartPosition;
     private CanvasGroup canvasGroup;
 
     public Droper DropeZone;
     [HideInInspector]
     private Vector3 originalPos;
-    private Vector3 defualtSize;
+    private Vector3 defaultSize;
 
     public Transform originalParent;
 
@@ -25,12 +25,12 @@ public class Dragger : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
     public void init()
     {
         // Both values zero means Start has not run yet, so there is nothing to restore.
-        if(defualtSize == Vector3.zero && originalPos == Vector3.zero)
+        if(defaultSize == Vector3.zero && originalPos == Vector3.zero)
         { //this is just sample to check if Position is initized or not
             return;
         }
         transform.position = originalPos;
-        transform.localScale = defualtSize;
+        transform.localScale = defaultSize;
         if (canvasGroup)
         {
             canvasGroup.blocksRaycasts = true;
@@ -38,18 +38,18 @@ public class Dragger : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
     }
     private void Start()
     {
-        OriginalPosition = transform.position;
+        DragStartPosition = transform.position;
         canvasGroup = GetComponent<CanvasGroup>();
         manager = PuzzleManager.Instance;
 
         originalPos = transform.position;
-        defualtSize = transform.localScale;
+        defaultSize = transform.localScale;
         originalParent = transform.parent;
     }
 
     public void OnBeginDrag(PointerEventData eventData)
     {
-        OriginalPosition = transform.position;
+        DragStartPosition = transform.position;
         // Turning off raycasts lets the pointer reach the Droper underneath, so OnDrop can fire.
         canvasGroup.blocksRaycasts = false;
         manager.Draging = true;
@@ -65,7 +65,7 @@ public class Dragger : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
     public void OnEndDrag(PointerEventData eventData)
     {
         // Puts the piece back where this drag began.
-        transform.position = OriginalPosition;
+        transform.position = DragStartPosition;
         manager.Draging = false;
         canvasGroup.blocksRaycasts = true;
     }

@@ -29,20 +29,20 @@ public class Droper : MonoBehaviour,IDropHandler, IPointerEnterHandler, IPointer
 
         Dragger dragger = eventData.pointerDrag.gameObject.GetComponent<Dragger>();
 
-        RectTransform Image = dragger.GetComponent<RectTransform>();
+        RectTransform Piece = dragger.GetComponent<RectTransform>();
 
         // Parenting under glow and zeroing anchoredPosition centres the piece on the slot.
         // SetParent keeps world position by default, so moving it back to its parent keeps that
         // spot.
-        Image.SetParent(glow.transform);
+        Piece.SetParent(glow.transform);
 
-        Image.anchoredPosition = Vector2.zero;
+        Piece.anchoredPosition = Vector2.zero;
 
-        Image.rotation = Quaternion.Euler(Vector3.zero);
+        Piece.rotation = Quaternion.Euler(Vector3.zero);
 
-        Image.localScale = new Vector3(1, 1, 1);
+        Piece.localScale = new Vector3(1, 1, 1);
 
-        Image.SetParent(dragger.originalParent);
+        Piece.SetParent(dragger.originalParent);
 
         glow.gameObject.SetActive(false);
 

@@ -52,8 +52,8 @@ public class GameManager : MonoBehaviour
     public GameObject[] TriggersForBus;
     public GameObject[] TriggersForMsg;
     GameObject currentBus;
-    GameObject busUse;
-    GameObject passenges;
+    GameObject timelineBus;
+    GameObject passengers;
     GameObject Driver;
     void PlayerInit()
     {
@@ -62,8 +62,8 @@ public class GameManager : MonoBehaviour
         currentBus = BusesForPlayer[PlayerPrefs.GetInt("SelectedBus", 1) - 1];
         // The four arrays are indexed by the same saved number and must be the same length and in
         // the same bus order.
-        busUse = BusesForTImeLines[PlayerPrefs.GetInt("SelectedBus", 1) - 1];
-        passenges = passengesList[PlayerPrefs.GetInt("SelectedBus", 1) - 1];
+        timelineBus = BusesForTImeLines[PlayerPrefs.GetInt("SelectedBus", 1) - 1];
+        passengers = passengesList[PlayerPrefs.GetInt("SelectedBus", 1) - 1];
         Driver = Drivers[PlayerPrefs.GetInt("SelectedBus", 1) - 1];
     }
 
@@ -194,11 +194,11 @@ public class GameManager : MonoBehaviour
         currentBus.transform.rotation = position.rotation;
     }
 
-    public void setPositionWithoutRCC(Transform po)
+    public void setPositionWithoutRCC(Transform position)
     {
-        busUse.SetActive(true);
-        busUse.transform.position = po.position;
-        busUse.transform.rotation = po.rotation;
+        timelineBus.SetActive(true);
+        timelineBus.transform.position = position.position;
+        timelineBus.transform.rotation = position.rotation;
     }
 
     public void statusofCurrentBus(bool state)
@@ -207,7 +207,7 @@ public class GameManager : MonoBehaviour
     }
     public void setT_BusPos(bool status)
     {
-        busUse.SetActive(status);
+        timelineBus.SetActive(status);
 
     }
     public void setRCCTarget()
@@ -216,7 +216,7 @@ public class GameManager : MonoBehaviour
     }
     public void onPasengersAndDriver()
     {
-        passenges.SetActive(true);
+        passengers.SetActive(true);
         Driver.SetActive(true);
     }
     public void checkTriggers()

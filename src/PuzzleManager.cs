@@ -54,15 +54,15 @@ public class PuzzleManager : MonoBehaviour
         PuzzleContainer.transform.GetChild(Chosen).gameObject.SetActive(true);
         ViewImage.sprite = PreviewSprite[Chosen];
 
-        Transform ParentPeices = PuzzleContainer.transform.GetChild(Chosen);
+        Transform ParentPieces = PuzzleContainer.transform.GetChild(Chosen);
 
 
         // Re-enables and resets every piece of the chosen puzzle. Each child needs a Dragger.
-        for (int i = 0; i < ParentPeices.transform.childCount; i++)
+        for (int i = 0; i < ParentPieces.transform.childCount; i++)
         {
-            Dragger peice = ParentPeices.transform.GetChild(i).transform.GetComponent<Dragger>();
-            peice.enabled = true;
-            peice.init();
+            Dragger piece = ParentPieces.transform.GetChild(i).transform.GetComponent<Dragger>();
+            piece.enabled = true;
+            piece.init();
         }
     }
 
