@@ -40,7 +40,7 @@ public class Activity : MonoBehaviour
     private void Init()
     {
         UI = UIManager.Instance;
-        UI.TimerTxt.text = Time.ToString();
+        UI.TimerTxt.text = Time;
         TimeManager.Instance.SetTime(timesetting);
         GameManager.Instance.GoogleAnalytic(gameObject.name + " Activity Start");
     }

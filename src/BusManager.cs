@@ -7,7 +7,7 @@ public class BusManager : MonoBehaviour
     public void setChild(Transform t)
     {
         // Keeps world position, so the passengers move with t from then on.
-        passengers.transform.parent = t.transform;
+        passengers.transform.parent = t;
     }
 
 

@@ -65,7 +65,7 @@ public class CameraManager : MonoBehaviour
             return;
 
         //-->Camera's Position.
-        GamePlayCamera.transform.position = Vector3.Lerp(GamePlayCamera.transform.position, Target.transform.forward + Target.position + FollowOffset, Time.deltaTime * MoveSpeed);
+        GamePlayCamera.transform.position = Vector3.Lerp(GamePlayCamera.transform.position, Target.forward + Target.position + FollowOffset, Time.deltaTime * MoveSpeed);
 
         //-->Camera's LookAt And Rotation.
         Quaternion TargetRot = Quaternion.LookRotation(Target.position + LookAtOffset - GamePlayCamera.transform.position);
@@ -92,7 +92,7 @@ public class CameraManager : MonoBehaviour
         if (!isFocus)
         {
             GamePlayCamera.transform.localPosition = GamePlayCameraLocalPosition;
-            GamePlayCamera.transform.rotation = Quaternion.Euler(Vector3.zero);
+            GamePlayCamera.transform.rotation = Quaternion.identity;
         }
         else
         {
@@ -102,8 +102,8 @@ public class CameraManager : MonoBehaviour
             WallProtector.enabled = !isFocus;
         }
         // Hides and blocks the gameplay controls while focused so taps reach the shop UI instead.
-        UI.Controls.alpha = (isFocus) ? 0 : 1;
-        UI.Controls.blocksRaycasts = (!isFocus);
+        UI.Controls.alpha = isFocus ? 0 : 1;
+        UI.Controls.blocksRaycasts = !isFocus;
     }
 
     public void FocusThis(bool focus, Transform target)
@@ -138,7 +138,7 @@ public class CameraManager : MonoBehaviour
     {
 
         if (!isDrive)
-            MainCamera.transform.GetChild(0).transform.localPosition = new Vector3(0, 1.5f, 0);
+            MainCamera.transform.GetChild(0).localPosition = new Vector3(0, 1.5f, 0);
         if (isDrive)
         {
            
@@ -149,7 +149,6 @@ public class CameraManager : MonoBehaviour
         // The car's wall protector is enabled exactly when the orbit one is disabled, so only one
         // clips the camera at a time.
         CarWallProtector.enabled = isDrive;
-        return;
     }
 
 }

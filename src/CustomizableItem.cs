@@ -46,7 +46,7 @@ public class CustomizableItem : MonoBehaviour
             Purchased(); return;
         }
         //-->Based On Int
-        if (PlayerPrefs.GetInt(("Purchased " + ItemType.ToString() + gameObject.name)) == 1) isPurchased = true;
+        if (PlayerPrefs.GetInt("Purchased " + ItemType.ToString() + gameObject.name) == 1) isPurchased = true;
         else isPurchased = false;
     }
 
@@ -61,7 +61,7 @@ public class CustomizableItem : MonoBehaviour
         {
             //-->Based On Int
 
-            if (PlayerPrefs.GetInt(("Equip " + ItemType.ToString())) == ChildIndex())
+            if (PlayerPrefs.GetInt("Equip " + ItemType.ToString()) == ChildIndex())
             {
                 Equip(false);
             }
@@ -73,7 +73,7 @@ public class CustomizableItem : MonoBehaviour
     void ConfirmPurchase()
     {
         // Purchase runs only after the player confirms the message.
-        UiManager.Msg("Are You Sure..??", Color.white, false, new UnityAction(Purchased));
+        UiManager.Msg("Are You Sure..??", Color.white, false, Purchased);
     }
 
     //Purchase The Item.
@@ -81,7 +81,7 @@ public class CustomizableItem : MonoBehaviour
     {
         if (Default || DefaultPurchased)
         {
-            PlayerPrefs.SetInt(("Purchased " + ItemType.ToString() + gameObject.name), 1);
+            PlayerPrefs.SetInt("Purchased " + ItemType.ToString() + gameObject.name, 1);
             isPurchased = true;
         }
         else if (saveManager.HaveCash(Cost))
@@ -89,7 +89,7 @@ public class CustomizableItem : MonoBehaviour
             //-->Based On Int
 
             saveManager.Cash = -Cost;
-            PlayerPrefs.SetInt(("Purchased " + ItemType.ToString() + gameObject.name), 1);
+            PlayerPrefs.SetInt("Purchased " + ItemType.ToString() + gameObject.name, 1);
             isPurchased = true;
         }
         else return;
@@ -107,7 +107,6 @@ public class CustomizableItem : MonoBehaviour
         Cmanager.ShopActionButton.onClick.AddListener(() =>
         {
             Equip(true);
-            return;
         });
         UiManager.Pricetxt.text = "owned";
 
@@ -124,7 +123,7 @@ public class CustomizableItem : MonoBehaviour
     {
         //-->Based On Int
 
-        PlayerPrefs.SetInt(("Equip " + ItemType.ToString()), ChildIndex());
+        PlayerPrefs.SetInt("Equip " + ItemType.ToString(), ChildIndex());
         // Only one item per container is visible and equipped; every sibling must carry a
         // CustomizableItem.
         for (int i = 0; i < transform.parent.childCount; i++)
@@ -139,18 +138,18 @@ public class CustomizableItem : MonoBehaviour
         // Equipping a head resets the purchase of every other non-default head, so only the
         // current head stays owned.
         if (ItemType == CustomizableThings.Head)
-            for (int i = 0; i < transform.parent.transform.childCount; i++)
+            for (int i = 0; i < transform.parent.childCount; i++)
             {
-                CustomizableItem c = transform.parent.transform.GetChild(i).GetComponent<CustomizableItem>();
+                CustomizableItem c = transform.parent.GetChild(i).GetComponent<CustomizableItem>();
                 if (c != this && !c.Default)
                 {
-                    PlayerPrefs.SetInt(("Purchased " + c.ItemType.ToString() + c.gameObject.name), 0);
+                    PlayerPrefs.SetInt("Purchased " + c.ItemType.ToString() + c.gameObject.name, 0);
                     c.isPurchased = false;
                 }
             }
 
         if (Refresh)
-            Cmanager.Customization(((int)ItemType), Cmanager.Purchasing);
+            Cmanager.Customization((int)ItemType, Cmanager.Purchasing);
     }
 
     void SetBodyWeight(float w)
@@ -165,7 +164,7 @@ public class CustomizableItem : MonoBehaviour
         // Every sibling must already have its itemButtons set, as InitializedCustomizable does.
         for (int i = 0; i < transform.parent.childCount; i++)
         {
-            transform.parent.GetChild(i).transform.gameObject.SetActive(false);
+            transform.parent.GetChild(i).gameObject.SetActive(false);
             transform.parent.GetChild(i).GetComponent<CustomizableItem>().itemButtons.interactable = true;
         }
         // The selected item's button is disabled so it cannot be chosen again.
@@ -216,8 +215,7 @@ public class CustomizableItem : MonoBehaviour
         // Returns 0 when not found, the same value as the first child.
         for (int i = 0; i < transform.parent.childCount; i++)
         {
-            if (transform.parent.GetChild(i).gameObject == this.gameObject) return i;
-            continue;
+            if (transform.parent.GetChild(i).gameObject == gameObject) return i;
         }
         return 0;
     }

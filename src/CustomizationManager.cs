@@ -158,7 +158,7 @@ public class CustomizationManager : MonoBehaviour
         // Resets the scroll list to its start, as after a purchase.
         Bodyparts[BodyPart].ScrollContianers.content.anchoredPosition = new Vector3(50000, 0, 0);
         HeadingText.text = Bodyparts[BodyPart].CustomizableName;
-        (Bodyparts[BodyPart].OnSelectEvent)?.Invoke();
+        Bodyparts[BodyPart].OnSelectEvent?.Invoke();
     }
 
     public void StopCustomization()

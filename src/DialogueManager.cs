@@ -120,8 +120,7 @@ public class DialogueManager : MonoBehaviour
 
         if (EventCall && events.Count != 0)
         {
-            UnityEvent evnt = events.Dequeue();
-            evnt?.Invoke();
+            events.Dequeue()?.Invoke();
         }
 
         if(sentences.Count == 0)
@@ -133,7 +132,7 @@ public class DialogueManager : MonoBehaviour
         // same text.
         StopAllCoroutines();
 
-        string sentence = sentences.Dequeue().ToString();
+        string sentence = sentences.Dequeue();
         StartCoroutine(TypeSentence(sentence));    //Type current sentence
        
         if(m_Animator == null)
@@ -175,7 +174,7 @@ public class DialogueManager : MonoBehaviour
         dialogueText.text = string.Empty;
 
         // One character per frame.
-        foreach(char letter in sentence.ToCharArray())
+        foreach(char letter in sentence)
         {
             dialogueText.text += letter;
             yield return null;
@@ -198,8 +197,7 @@ public class DialogueManager : MonoBehaviour
         {
             while (events.Count != 0)
             {
-                UnityEvent evnt = events.Dequeue();
-                evnt?.Invoke();
+                events.Dequeue()?.Invoke();
             }
         }
     }

@@ -38,9 +38,9 @@ public class Droper : MonoBehaviour,IDropHandler, IPointerEnterHandler, IPointer
 
         Piece.anchoredPosition = Vector2.zero;
 
-        Piece.rotation = Quaternion.Euler(Vector3.zero);
+        Piece.rotation = Quaternion.identity;
 
-        Piece.localScale = new Vector3(1, 1, 1);
+        Piece.localScale = Vector3.one;
 
         Piece.SetParent(dragger.originalParent);
 

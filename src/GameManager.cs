@@ -254,7 +254,6 @@ public class GameManager : MonoBehaviour
     {
         // Kinematic stops physics from moving the bus, so it can be placed by script during
         // scripted sequences.
-        Rigidbody rg = currentBus.GetComponent<Rigidbody>();
-        rg.isKinematic = status;
+        currentBus.GetComponent<Rigidbody>().isKinematic = status;
     }
 }

@@ -41,7 +41,7 @@ public class PuzzleManager : MonoBehaviour
 
     public void StartPuzzle()
     {
-        this.gameObject.SetActive(true);
+        gameObject.SetActive(true);
         solvedCount = 0;
        // The integer max is exclusive, so Chosen is 0 to childCount-1. PreviewSprite needs a
        // sprite at each child's index.
@@ -58,9 +58,9 @@ public class PuzzleManager : MonoBehaviour
 
 
         // Re-enables and resets every piece of the chosen puzzle. Each child needs a Dragger.
-        for (int i = 0; i < ParentPieces.transform.childCount; i++)
+        for (int i = 0; i < ParentPieces.childCount; i++)
         {
-            Dragger piece = ParentPieces.transform.GetChild(i).transform.GetComponent<Dragger>();
+            Dragger piece = ParentPieces.GetChild(i).GetComponent<Dragger>();
             piece.enabled = true;
             piece.init();
         }
