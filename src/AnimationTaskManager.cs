@@ -95,8 +95,10 @@ public class AnimationTaskManager : MonoBehaviour
     public void StartTask(Animator m_animator, float timer)
     {
         TaskSlider.gameObject.SetActive(true);
-        // Sets the field directly, bypassing the setter, so no easing starts.
+        // Sets the field and the slider directly, bypassing the setter, so the task starts empty
+        // and no easing starts.
         progress = 0f;
+        TaskSlider.value = 0f;
         StartCoroutine(SlowDown(m_animator, timer));
     }
     private IEnumerator SlowDown(Animator m_animator, float timer)

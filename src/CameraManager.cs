@@ -94,13 +94,9 @@ public class CameraManager : MonoBehaviour
             GamePlayCamera.transform.localPosition = GamePlayCameraLocalPosition;
             GamePlayCamera.transform.rotation = Quaternion.identity;
         }
-        else
-        {
-            // Orbit control and wall protection are turned off only when focusing; unfocusing does
-            // not turn them back on, so the caller must do that.
-            MainCamera.enabled = !isFocus;
-            WallProtector.enabled = !isFocus;
-        }
+        // Orbit control and wall protection are off while focused and back on when unfocused.
+        MainCamera.enabled = !isFocus;
+        WallProtector.enabled = !isFocus;
         // Hides and blocks the gameplay controls while focused so taps reach the shop UI instead.
         UI.Controls.alpha = isFocus ? 0 : 1;
         UI.Controls.blocksRaycasts = !isFocus;

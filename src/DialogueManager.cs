@@ -80,6 +80,8 @@ public class DialogueManager : MonoBehaviour
             m_Animator = dialogue.Actor;
         }
 
+        singleAction = dialogue.singleAction;
+
         Dialoging(true);
         nameText.text = dialogue.name;
 
@@ -101,8 +103,6 @@ public class DialogueManager : MonoBehaviour
         {
             events.Enqueue(triggerEvent);
         }
-
-        singleAction = dialogue.singleAction;
 
         DisplayNextSentence(false);
     }

@@ -49,6 +49,18 @@ public class ActivityTests : Play
         Assert.False(Active("Tap"));
         Assert.True(Active("Action"));
         Assert.Equal("Hand", Get<Image>("Action").sprite.name);
+        Assert.True(Get<OrbitCamera>("Main Camera").enabled);
+        Assert.True(Get<CameraWallProtector>("Main Camera").enabled);
+    }
+
+    [Fact]
+    public void TheNextDaysTapTaskStartsFromAnEmptySlider()
+    {
+        Do("wait 2", "click \"Skip Dialogue\"", "click Tap", "click Tap", "wait 6.5", "click Skip", "click Next", "wait 5.2", "click Next");
+        Do("wait 2", "click \"Skip Dialogue\"");
+        Assert.Equal(0, Get<Slider>("Task Slider").value);
+        Do("click Tap", "wait 4");
+        Assert.Equal(3, Get<Slider>("Task Slider").value, 3);
     }
 
     [Fact]
