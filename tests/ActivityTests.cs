@@ -56,8 +56,9 @@ public class ActivityTests : Play
     [Fact]
     public void TheNextDaysTapTaskStartsFromAnEmptySlider()
     {
-        Do("wait 2", "click \"Skip Dialogue\"", "click Tap", "click Tap", "wait 6.5", "click Skip", "click Next", "wait 5.2", "click Next");
-        Do("wait 2", "click \"Skip Dialogue\"");
+        Do("wait 2", "click \"Skip Dialogue\"", "click Tap", "click Tap", "wait 6.5");
+        ToDrive();
+        Do("wait 5.2", "click Next", "wait 2", "click \"Skip Dialogue\"");
         Assert.Equal(0, Get<Slider>("Task Slider").value);
         Do("click Tap", "wait 4");
         Assert.Equal(3, Get<Slider>("Task Slider").value, 3);
